@@ -83,7 +83,7 @@ namespace DalbeVan
                 {
                     // 429496729 * 10 + 5 equals uint.MaxValue, so a sixth unit or more at that
                     // prefix overflows.
-                    if ((result > threshold) ||
+                    if (((uint) result > threshold) ||
                         (result == threshold && digit > 5))
                         overflow = true;
                 }

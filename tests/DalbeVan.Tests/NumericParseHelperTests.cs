@@ -85,6 +85,7 @@ namespace DalbeVan.Tests
         [Theory]
         [InlineData("decimal", "4294967295", false)]
         [InlineData("decimal", "4294967296", true)]
+        [InlineData("decimal", "42949672950", true)]
         [InlineData("hex", "FFFFFFFF", false)]
         [InlineData("hex", "100000000", true)]
         [InlineData("octal", "37777777777", false)]
