@@ -77,9 +77,7 @@ namespace DalbeVan
 
                 // Only values of at least 0x10000000 can go past uint.MaxValue after one more
                 // digit, so cheaper values skip the exact test.
-                bool near = ((result & unchecked((int) 0xF0000000)) != 0);
-
-                if (near)
+                if ((result & unchecked((int) 0xF0000000)) != 0)
                 {
                     // 429496729 * 10 + 5 equals uint.MaxValue, so a sixth unit or more at that
                     // prefix overflows.
@@ -111,9 +109,7 @@ namespace DalbeVan
 
                 // A nonzero top nibble would be shifted out by the next digit; for example, the
                 // ninth digit of "100000000" sets overflow.
-                bool near = ((result & unchecked((int) 0xF0000000)) != 0);
-
-                if (near)
+                if ((result & unchecked((int) 0xF0000000)) != 0)
                 {
                     overflow = true;
                 }
@@ -140,9 +136,7 @@ namespace DalbeVan
                     break;
 
                 // The top three bits are lost by the next shift by 3.
-                bool near = ((result & unchecked((int) 0xE0000000)) != 0);
-
-                if (near)
+                if ((result & unchecked((int) 0xE0000000)) != 0)
                 {
                     overflow = true;
                 }
