@@ -76,10 +76,10 @@ namespace DalbeVan
                 const int threshold = 429496729; // uint.MaxValue / 10
 
                 // Only values of at least 0x10000000 can go past uint.MaxValue after one more
-                // digit, so cheaper values skip the exact test.
+                // digit, so smaller values skip the exact test.
                 if ((result & unchecked((int) 0xF0000000)) != 0)
                 {
-                    // 429496729 * 10 + 5 equals uint.MaxValue, so a sixth unit or more at that
+                    // 429496729 * 10 + 5 equals uint.MaxValue, so a last digit above 5 at that
                     // prefix overflows.
                     if (((uint) result > threshold) ||
                         (result == threshold && digit > 5))
